@@ -91,11 +91,19 @@ namespace NewChessProject
                 Opacity = 0.8
             };
             this.room = room;
+            //点击房间进入棋盘
+            room.MouseLeftButtonDown += room_MouseLeftButtonDown;
             room.Children.Add(redChair);
             room.Children.Add(blackChair);
             room.Children.Add(spectatorChair);
             room.Children.Add(txtRoomID);
             container.Children.Add(room);
+        }
+
+        void room_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var project = (App)Application.Current;
+            project.RedirectTo(new MainPage());
         }
 
 
