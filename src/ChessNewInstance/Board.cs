@@ -73,15 +73,15 @@ namespace ChessNewInstance
                 DrawLine(0, i, 8, i);
             }
             // 上半边的竖线
-            for (int y = 1; y < 8; y++)
+            for (int x = 1; x < 8; x++)
             {
-                DrawLine(y, 0, y, 4);
+                DrawLine(x, 0, x, 4);
             }
 
             // 下半边的竖线
-            for (int y = 1; y < 8; y++)
+            for (int x = 1; x < 8; x++)
             {
-                DrawLine(y, 5, y, 9);
+                DrawLine(x, 5, x, 9);
             }
 
             // 画竖线

@@ -85,12 +85,12 @@ namespace ChessNewInstance
                         if (Math.Abs(y2 - y1) == 2 && Math.Abs(x2 - x1) == 1)
                         {
                             // 竖走时判断
-                            if (!IsExits(new Point(x1, (y1 + y2) / 2))) return true;
+                            if (!IsExists(new Point(x1, (y1 + y2) / 2))) return true;
                         }
                         else if (Math.Abs(y2 - y1) == 1 && Math.Abs(x2 - x1) == 2)
                         {
                             // 横走时判断
-                            if (!IsExits(new Point((x1 + x2) / 2, y1))) return true;
+                            if (!IsExists(new Point((x1 + x2) / 2, y1))) return true;
                         }
 
                         #endregion
@@ -114,7 +114,7 @@ namespace ChessNewInstance
                         // 判断距离
                         if (Math.Abs(y2 - y1) == 2 && Math.Abs(x2 - x1) == 2)
                             // 判断是否象眼有子
-                            if (!IsExits(new Point((x1 + x2) / 2, (y1 + y2) / 2)))
+                            if (!IsExists(new Point((x1 + x2) / 2, (y1 + y2) / 2)))
                                 // 判断方向是否越过棋盘
                                 if ((chessman.IsUp && y2 < 6) || (!chessman.IsUp && y2 > 4))
                                     return true;
@@ -125,7 +125,7 @@ namespace ChessNewInstance
                         int xpao, ypao; bool flag;
                         // 调用统计方法
                         OutCount(chessman.MovePoint, moveTo, out xpao, out ypao);
-                        flag = IsExits(moveTo);
+                        flag = IsExists(moveTo);
                         // 判断是否移动(不吃子状态或吃子状态)
                         if ((x1 == x2 && ((ypao == 0 && !flag) || (ypao == 1 && flag))) || (y1 == y2 && ((xpao == 0 && !flag) || (xpao == 1 && flag))))
                             // 允许动作
@@ -198,7 +198,7 @@ namespace ChessNewInstance
         /// </summary>
         /// <param name="point">点</param>
         /// <returns>是或否</returns>
-        public bool IsExits(Point point)
+        public bool IsExists(Point point)
         {
             return Action.Parent.FindChessman(point) == null ? false : true;
         }
