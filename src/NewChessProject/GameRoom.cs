@@ -39,14 +39,13 @@ namespace NewChessProject
 
         private void Draw()
         {
-            Rectangle redchair = new Rectangle()
+            redChair = new Rectangle()
             {
                 Width = RoomWidth/3-gap,
                 Height = RoomWidth/3-gap,
                 Fill = new RadialGradientBrush(RedPlayerInChair ? Colors.Blue : Colors.Red, Colors.Transparent),
                 Margin = new Thickness(gap / 2, RoomHeight/2+gap/2, 0, 0)
             };
-            redChair = redchair;
 
             GradientStopCollection gradients=new GradientStopCollection()
                                                 {
@@ -54,24 +53,22 @@ namespace NewChessProject
                                                     new GradientStop(){Color=Colors.Black,Offset=0.7}
                                                 };
             LinearGradientBrush brush=new LinearGradientBrush(gradients,0);
-            Rectangle spectatorchair = new Rectangle()
+            spectatorChair = new Rectangle()
                                          {
                                              Width = RoomWidth/3,
                                              Height = RoomWidth/3,
                                              Fill = brush,
                                              Margin = new Thickness(RoomWidth / 3, RoomHeight / 2, 0, 0)
                                          };
-            spectatorChair = spectatorchair;
 
 
-            Rectangle blackchair = new Rectangle()
+            blackChair = new Rectangle()
             {
                 Width = redChair.Width,
                 Height = redChair.Height,
                 Fill = new RadialGradientBrush(BlackPlayerInChair ? Colors.Blue : Colors.Black, Colors.Transparent),
                 Margin = new Thickness(RoomWidth * 2 / 3 + gap / 2, redChair.Margin.Top, 0, 0)
             };
-            blackChair = blackchair;
 
             TextBlock txtRoomID = new TextBlock()
             {
@@ -82,7 +79,7 @@ namespace NewChessProject
                 FontWeight = FontWeights.Bold,
                 Margin = new Thickness(RoomWidth/6,0,0,0)
             };
-            Canvas room = new Canvas()
+            room = new Canvas()
             {
                 Width = RoomWidth,
                 Height = RoomHeight,
@@ -90,7 +87,6 @@ namespace NewChessProject
                 Background = new SolidColorBrush(Colors.LightGray),
                 Opacity = 0.8
             };
-            this.room = room;
             //点击房间进入棋盘
             room.MouseLeftButtonDown += room_MouseLeftButtonDown;
             room.Children.Add(redChair);
